@@ -92,7 +92,8 @@ public class Character_handler : MonoBehaviour {
 
             if (Input.GetButtonUp("c1s"))
             {
-                EndTurn();
+                StopAllCoroutines();
+                StartCoroutine("EndTurn");
             }
 
             // Dead zone of 0.1 on each axis; inside it the character stops and the walk animation
@@ -653,6 +654,9 @@ public class Character_handler : MonoBehaviour {
     IEnumerator EndTurn()
     {
         Debug.Log ("EndTurn");
+        // Disabling a MonoBehaviour does not stop its coroutines, so this player's TurnTimer is
+        // stopped here, or it would go on counting the next turns down and end them.
+        StopCoroutine("TurnTimer");
 
         // Damage Ship!!!
         Settings settings = GameObject.Find("Settings").GetComponent<Settings>();
@@ -683,8 +687,7 @@ public class Character_handler : MonoBehaviour {
             StartCoroutine ("Explode");
         }
         
-        // Disabling a MonoBehaviour does not stop its coroutines. The running TurnTimer is stopped
-        // by name at the next FreeMoveToNextRoomCheck, which resets turnTimer to timeOut.
+        // The next FreeMoveToNextRoomCheck resets turnTimer to timeOut.
         gameSettings.GetComponent<Game_Handler>().turnTimer = 100;
         // Incrementing turnNumber makes Game_Handler disable this player and enable the next on
         // its next Update.
