@@ -113,8 +113,9 @@ public class GameTests
         Begin("Fire");
         HazardManager pool = Rules.GetHazardManager();
         pool.TakeHazardsFromPool(3);
-        // Every hazard is a side effect, so each must be toggled once, the fixed Fire too.
-        bool[] expected = pool.GetAllHazards().Select(h => h.name == "Fire" && h.transform.parent == Room(1, 0) ? true : !h.activeSelf).ToArray();
+        GameObject fire = Room(1, 0).Find("Fire").gameObject;
+        // Every hazard is a side effect, so each is toggled once: the fixed Fire comes back on.
+        bool[] expected = pool.GetAllHazards().Select(h => h == fire || !h.activeSelf).ToArray();
         Rules.SideEffectsLimit = expected.Length;
         StepOn("Fire");
         Level.Play("c1i");
