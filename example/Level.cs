@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public static class Level
 {
-    public const float FrameTime = 1 / 30f;
+    private const float FrameTime = 1 / 30f;
 
     /// <summary>
     /// Builds the level and sends OnLevelWasLoaded, as the engine does when it loads a scene.
@@ -43,11 +43,9 @@ public static class Level
             for (int r = 0; r < 3; r++)
             {
                 GameObject room = Place("Room", parent, new Vector3(0, 0, r == 0 ? 0 : 10), 0);
-                Place("Breach", room.transform, new Vector3(-3, 0, 2), 1).tag = "Breach";
-                Place("Fire", room.transform, new Vector3(3, 0, 2), 1).tag = "Fire";
-                Place("Wires", room.transform, new Vector3(3, 0, -2), 1).tag = "Wire";
-                foreach (string hazard in new[] { "Breach", "Fire", "Wires" })
-                    room.transform.Find(hazard).gameObject.SetActive(false);
+                Hazard("Breach", "Breach", room.transform, new Vector3(-3, 0, 2));
+                Hazard("Fire", "Fire", room.transform, new Vector3(3, 0, 2));
+                Hazard("Wires", "Wire", room.transform, new Vector3(3, 0, -2));
                 GameObject door = Place("Door_Col", room.transform, new Vector3(0, 0, 5), 1);
                 door.tag = "Door";
                 door.AddComponent<Door_handler>().door = openDoor;
@@ -102,6 +100,13 @@ public static class Level
         if (radius > 0)
             placed.AddComponent<Collider>().radius = radius;
         return placed;
+    }
+
+    private static void Hazard(string name, string tag, Transform room, Vector3 offset)
+    {
+        GameObject hazard = Place(name, room, offset, 1);
+        hazard.tag = tag;
+        hazard.SetActive(false);
     }
 
     private static GameObject Camera(string name, bool enabled)
