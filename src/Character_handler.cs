@@ -364,9 +364,8 @@ public class Character_handler : MonoBehaviour {
         {
             // The integer Random.Range excludes the max, so this rolls 1 to 3.
             int roomhazards = UnityEngine.Random.Range(1, 4);
-            Settings settingsscript = GameObject.Find("Settings").GetComponent<Settings>();
             // If the pool cannot cover the whole roll, no hazard spawns at all.
-            if (settingsscript.GetHazardManager().TotalReadyHazards() < roomhazards)
+            if (hazardsettings.GetHazardManager().TotalReadyHazards() < roomhazards)
             {
                 roomhazards = 0;
             }
@@ -420,7 +419,7 @@ public class Character_handler : MonoBehaviour {
     {
         Debug.Log("ACt");
         // Spend an action point
-        if ((int)action > 0 && (int)action < 6)
+        if (action > ACTION.NONE && action <= ACTION.BREACH)
         {
             ActionPoints -= 1;
             Debug.Log(ActionPoints);
@@ -565,12 +564,10 @@ public class Character_handler : MonoBehaviour {
 
     /// <summary>
     /// Toggles up to GetSideEffectsLimit() distinct hazards, picked at random across all floors.
-    /// XOR with true inverts each one. Removing a picked hazard from the list stops it being
-    /// toggled twice.
+    /// Removing a picked hazard from the list stops it being toggled twice.
     /// </summary>
     IEnumerator RandomiseSideEffects()
     {
-        bool active = true;
         Debug.Log("RandSideEffect");
         // Get numsideeffects from Settings
         Settings settings = GameObject.Find("Settings").GetComponent<Settings>();
@@ -587,7 +584,7 @@ public class Character_handler : MonoBehaviour {
             int r = UnityEngine.Random.Range(0, hazards.Count);
             
             // invert the objective
-            hazards[r].SetActive(hazards[r].activeInHierarchy ^ active);
+            hazards[r].SetActive(!hazards[r].activeInHierarchy);
             
             // remove objective from list
             hazards.Remove(hazards[r]);
