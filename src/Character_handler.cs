@@ -695,7 +695,7 @@ public class Character_handler : MonoBehaviour {
     }
     
     
-    IEnumerator DisplayShipDamage(int ship_damage)
+    IEnumerator DisplayShipDamage(int ship_health)
     {
         Debug.Log("SHIPDAMAGE " + SwitchTurnTimeout);
         yield return new WaitForSeconds(SwitchTurnTimeout);
