@@ -31,7 +31,7 @@ public class InitScript : MonoBehaviour
             // Numbering is 1-based, so players 0..2 load Player1..Player3; a prefab must exist for
             // every number.
             GameObject prefab = (GameObject)Resources.Load("Models/Prefabs/Player" + (i + 1));
-            GameObject player = (GameObject)Instantiate(prefab,settings.GetPlayerDefaultPosition(i+1), Quaternion.Euler(0, 0, 0));
+            GameObject player = (GameObject)Instantiate(prefab,settings.GetPlayerDefaultPosition(i+1), Quaternion.identity);
             player.name = "Player" + (i + 1);
         }
     }
