@@ -100,10 +100,10 @@ public class Character_handler : MonoBehaviour {
             // stops.
             if (axisx > 0.1f || axisx < -0.1f || axisy < -0.1f || axisy > 0.1f)
             {
-                // A 2D rotation of (axisx, axisy) by the angle -45. Mathf.Sin and Mathf.Cos take
+                // A 2D rotation of (axisx, axisy) by -45 degrees. Mathf.Sin and Mathf.Cos take
                 // radians.
-                float x = Mathf.Cos(-45) * axisx - Mathf.Sin(-45) * axisy;
-                float z = Mathf.Sin(-45) * axisx + Mathf.Cos(-45) * axisy;
+                float x = Mathf.Cos(-45 * Mathf.Deg2Rad) * axisx - Mathf.Sin(-45 * Mathf.Deg2Rad) * axisy;
+                float z = Mathf.Sin(-45 * Mathf.Deg2Rad) * axisx + Mathf.Cos(-45 * Mathf.Deg2Rad) * axisy;
                 direction = new Vector3(x, 0, z);
                 // Only the direction matters here; the target point is 10 direction lengths away
                 // from the character.

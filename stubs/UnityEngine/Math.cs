@@ -91,6 +91,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Deg2Rad = (float)Math.PI / 180f;
         public static float Sin(float radians) { return (float)Math.Sin(radians); }
         public static float Cos(float radians) { return (float)Math.Cos(radians); }
     }
