@@ -117,7 +117,7 @@ public class HazardManager
 
 	public List<GameObject> GetAllActiveHazardsByPlayerNumber(int playernum)
 	{
-        List<GameObject> all_hazards = GetAllHazardsByPlayerNumber (playernum);
+        List<GameObject> all_hazards = GetAllHazardsByPlayerNumber (playernum) ?? new List<GameObject>();
 		return (from g in all_hazards where g.activeInHierarchy select g).ToList<GameObject>();
 	}
 }
