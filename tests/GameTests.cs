@@ -96,7 +96,7 @@ public class GameTests
         // The first frame turns the player, the next ten move it 3 units a second.
         Level.Play("11 c1y=1");
         Vector3 moved = Player(1).transform.position - Room(1, 0).position;
-        // Turned by 45 degrees: up the stick walks diagonally, as far along x as along z.
+        // The stick is turned by 45 degrees, so pushing it up walks as far along x as along z.
         Assert.Equal(Math.Sqrt(0.5), moved.x, 3);
         Assert.Equal(Math.Sqrt(0.5), moved.z, 3);
         Assert.True(animation.IsPlaying("Walk"));
